@@ -1,0 +1,8 @@
+namespace DrasaNix
+{
+    public enum DecimalCharacter
+    {
+        Comma = ',',
+        Dot = '.',
+    }
+}

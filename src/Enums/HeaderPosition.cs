@@ -1,0 +1,11 @@
+namespace DrasaNix.Enums
+{
+    public enum HeaderPosition
+    {
+        None,        
+        Top,
+        Bottom,
+        Left,
+        Right,
+    }
+}

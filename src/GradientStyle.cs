@@ -1,0 +1,16 @@
+namespace DrasaNix
+{
+    /// <summary>
+    /// Gradient styles
+    /// </summary>
+    public enum GradientStyle
+    {
+        None = 0,
+        Normal,
+        Bottom,
+        Middle,
+        Glass,
+        GlassVariant,
+        Flat,
+    }
+}

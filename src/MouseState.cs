@@ -1,0 +1,12 @@
+namespace DrasaNix
+{
+    /// <summary>
+    /// MouseState
+    /// </summary>
+    internal enum MouseState
+    {
+        Normal,
+        Over,
+        Click,
+    }
+}

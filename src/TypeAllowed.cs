@@ -1,0 +1,13 @@
+namespace DrasaNix
+{
+    /// <summary>
+    /// TypeAllowed
+    /// </summary>
+    public enum TypeAllowed
+    {
+        Decimal,
+        IntegerOnly,
+        Alphanumeric,
+        FileName
+    }
+}
