@@ -135,7 +135,7 @@ namespace DrasaNix
             {
                 _corners = value;
 
-                Invalidate(Region);
+                Invalidate();
             }
         }
 
@@ -160,7 +160,7 @@ namespace DrasaNix
             {
                 _styleDisabled = value;
 
-                Invalidate(Region);
+                Invalidate();
             }
         }
 
@@ -185,7 +185,7 @@ namespace DrasaNix
             {
                 _styleNormal = value;
 
-                Invalidate(Region);
+                Invalidate();
             }
         }
 
@@ -206,7 +206,7 @@ namespace DrasaNix
             {
                 _headerPosition = value;
 
-                Invalidate(Region);
+                Invalidate();
             }
         }
 
@@ -227,7 +227,7 @@ namespace DrasaNix
             {
                 _headerSize = value;
 
-                Invalidate(Region);
+                Invalidate();
             }
         }
 
@@ -242,7 +242,7 @@ namespace DrasaNix
                 if (_text != value)
                 {
                     _text = value;
-                    Invalidate(Region);
+                    Invalidate();
                     OnTextChanged(EventArgs.Empty);
                 }
             }
@@ -259,7 +259,7 @@ namespace DrasaNix
             set
             {
                 _textAlign = value;
-                Invalidate(Region);
+                Invalidate();
             }
         }
 
@@ -274,7 +274,7 @@ namespace DrasaNix
             set
             {
                 _icon = value;
-                Invalidate(Region);
+                Invalidate();
             }
         }
 

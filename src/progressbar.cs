@@ -57,7 +57,7 @@ namespace DrasaNix
 			set
 			{
 				_corners = value;
-				this.Invalidate(this.Region);
+				this.Invalidate();
 			}
 
 		}
@@ -96,7 +96,7 @@ namespace DrasaNix
 			set
 			{
 				_bar_size = value;
-				this.Invalidate(this.Region);
+				this.Invalidate();
 			}
 		}
 
@@ -112,7 +112,7 @@ namespace DrasaNix
 			set
 			{
 				_textAlign = value;
-				this.Invalidate(this.Region);
+				this.Invalidate();
 			}
 		}
 
@@ -125,7 +125,7 @@ namespace DrasaNix
 			set
 			{
 				_percentage = value;
-				this.Invalidate(this.Region);
+				this.Invalidate();
 			}
 		}
 
@@ -138,7 +138,7 @@ namespace DrasaNix
 			set
 			{
 				timer.Interval = value;
-				this.Invalidate(this.Region);
+				this.Invalidate();
 			}
 		}
 		#endregion

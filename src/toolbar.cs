@@ -349,7 +349,7 @@ namespace DrasaNix
 
 		private Region CreateRegion()
 		{
-			return this.Region;
+			return this.Region ?? new Region(this.ClientRectangle);
 		}
 
 		protected override void OnControlAdded(ControlEventArgs e)

@@ -1,0 +1,11 @@
+namespace DrasaNix
+{
+    /// <summary>
+	/// Point
+	/// </summary>
+	internal struct POINT 
+	{
+		public int x; 
+		public int y; 
+	}
+}
