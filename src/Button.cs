@@ -50,8 +50,8 @@ namespace DrasaNix
 		private MouseState _mouseState = MouseState.Normal;
 
 		/// <summary>
-		/// Read once by the constructor to set ControlStyles.Selectable; the Selectable setter
-		/// stores the value without touching that style.
+		/// Read by the constructor to set ControlStyles.Selectable; the Selectable setter sets that
+		/// style again.
 		/// </summary>
 		private bool _selectable = true;
 
@@ -364,6 +364,7 @@ namespace DrasaNix
             set
             {
                 _selectable = value;
+                this.SetStyle(ControlStyles.Selectable, value);
             }
         }
         #endregion
