@@ -85,11 +85,7 @@ namespace DrasaNix.Tests
 
         static bool Dark(Bitmap bitmap, int from, int to)
         {
-            for (int x = from; x < to; x++)
-                for (int y = 3; y < bitmap.Height - 3; y++)
-                    if (bitmap.GetPixel(x, y).GetBrightness() < 0.3f)
-                        return true;
-            return false;
+            return Ui.Dark(bitmap, new Rectangle(from, 3, to - from, bitmap.Height - 6));
         }
 
         [Fact]

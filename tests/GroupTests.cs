@@ -55,8 +55,7 @@ namespace DrasaNix.Tests
                 Bitmap plain = Ui.Snap(group);
                 Ui.Near(Color.Lime, plain.GetPixel(10, 8));
                 Ui.Near(Color.Black, plain.GetPixel(0, 40));
-                Assert.True(plain.GetPixel(60, 8).GetBrightness() < 0.3f || plain.GetPixel(30, 8).GetBrightness() < 0.3f
-                    || Dark(plain), "the header text is drawn");
+                Assert.True(Ui.Dark(plain, new Rectangle(20, 2, 70, 14)), "the header text is drawn");
 
                 group.StyleNormal.ShowSeparator = true;
                 group.Invalidate();
@@ -65,15 +64,6 @@ namespace DrasaNix.Tests
                 group.Enabled = false;
                 Ui.Near(Color.Gray, Ui.Snap(group).GetPixel(50, 50));
             }
-        }
-
-        static bool Dark(Bitmap bitmap)
-        {
-            for (int x = 20; x < 90; x++)
-                for (int y = 2; y < 16; y++)
-                    if (bitmap.GetPixel(x, y).GetBrightness() < 0.3f)
-                        return true;
-            return false;
         }
 
         [Fact]

@@ -59,11 +59,7 @@ namespace DrasaNix.Tests
 
         static bool Dark(Bitmap bitmap, int from, int to)
         {
-            for (int x = from; x < to; x++)
-                for (int y = 5; y < 15; y++)
-                    if (bitmap.GetPixel(x, y).GetBrightness() < 0.3f)
-                        return true;
-            return false;
+            return Ui.Dark(bitmap, new Rectangle(from, 5, to - from, 10));
         }
 
         [Fact]

@@ -73,6 +73,15 @@ namespace DrasaNix.Tests
             return true;
         }
 
+        public static bool Dark(Bitmap bitmap, Rectangle area)
+        {
+            for (int x = area.Left; x < area.Right; x++)
+                for (int y = area.Top; y < area.Bottom; y++)
+                    if (bitmap.GetPixel(x, y).GetBrightness() < 0.3f)
+                        return true;
+            return false;
+        }
+
         public static void Near(Color expected, Color actual, int tolerance = 12)
         {
             Assert.True(Math.Abs(expected.R - actual.R) <= tolerance && Math.Abs(expected.G - actual.G) <= tolerance
