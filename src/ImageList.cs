@@ -46,8 +46,10 @@ namespace DrasaNix
             }
 
             Rectangle text = new Rectangle(x, e.Bounds.Y, e.Bounds.Right - x, e.Bounds.Height);
-            Graphics.DrawString(new PaintEventArgs(e.Graphics, e.Bounds), Items[e.Index].ToString(), Font,
-                selected ? SystemColors.HighlightText : ForeColor, text, Graphics.SetStringFormat(ContentAlignment.MiddleLeft));
+            using (SolidBrush brush = new SolidBrush(selected ? SystemColors.HighlightText : ForeColor))
+            {
+                e.Graphics.DrawString(Items[e.Index].ToString(), Font, brush, text, Graphics.SetStringFormat(ContentAlignment.MiddleLeft));
+            }
         }
 
         /// <summary>

@@ -88,9 +88,9 @@ namespace DrasaNix.Tests
                 && Math.Abs(expected.B - actual.B) <= tolerance, "expected " + expected + ", painted " + actual);
         }
 
-        public static Bitmap Image(Color color, int size = 8)
+        public static Bitmap Image(Color color)
         {
-            Bitmap image = new Bitmap(size, size);
+            Bitmap image = new Bitmap(8, 8);
             using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image))
                 g.Clear(color);
             return image;
