@@ -1123,7 +1123,7 @@ namespace DrasaNix
 		public void SetError(string message)
 		{
 			error = new ToolTip();
-			error.AutoPopDelay = 0;
+			error.AutoPopDelay = Int16.MaxValue;
 			error.InitialDelay = 250;
 			error.ReshowDelay = 250;
 			error.ShowAlways = true;

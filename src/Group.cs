@@ -342,12 +342,12 @@ namespace DrasaNix
 
                 case HeaderPosition.Left:
                     headerRect = new Rectangle(headerRect.X, headerRect.Y, backgroundRect.Height, text_fullsize);
-                    backgroundRegion.Exclude(new Rectangle(0, text_fullsize, backgroundRect.Width, backgroundRect.Height - text_fullsize));
+                    backgroundRegion.Exclude(new Rectangle(0, text_fullsize, backgroundRect.Right, backgroundRect.Bottom - text_fullsize));
                     break;
 
                 case HeaderPosition.Right:
                     headerRect = new Rectangle(headerRect.X, headerRect.Y, backgroundRect.Height, text_fullsize);
-                    backgroundRegion.Exclude(new Rectangle(0, text_fullsize, backgroundRect.Width, backgroundRect.Height - text_fullsize));
+                    backgroundRegion.Exclude(new Rectangle(0, text_fullsize, backgroundRect.Right, backgroundRect.Bottom - text_fullsize));
                     break;
             }
 

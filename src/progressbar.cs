@@ -160,7 +160,7 @@ namespace DrasaNix
 			if (this.Enabled == true)
 			{
 				e.Graphics.FillRectangle(new SolidBrush(CurrentStyle.Bar.Color1), rect_percent);
-				e.Graphics.Clip = new Region(rect_percent);
+				e.Graphics.IntersectClip(rect_percent);
 				e.Graphics.FillRectangle(brush, move_rect);
 			}
 			e.Graphics.Clip = new Region();

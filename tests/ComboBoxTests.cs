@@ -180,5 +180,19 @@ namespace DrasaNix.Tests
                 Assert.NotEqual(Color.Yellow.ToArgb(), Ui.Snap(combo).GetPixel(10, 20).ToArgb());
             }
         }
+
+        [Fact]
+        public void ShowsTheErrorTooltipWhileThePointerRestsOnIt()
+        {
+            ComboBox combo = Combo();
+            combo.StyleError.BackColor = Color.Yellow;
+            using (Ui.Show(combo))
+            {
+                combo.SetError("wrong");
+                Ui.Call(combo, "OnMouseEnter", EventArgs.Empty);
+                Ui.Wait(600);
+                Ui.Near(Color.Yellow, Ui.Snap(combo).GetPixel(10, 12));
+            }
+        }
     }
 }

@@ -45,6 +45,27 @@ namespace DrasaNix.Tests
         }
 
         [Fact]
+        public void SideHeadersLeaveAllOfTheBodyInItsColour()
+        {
+            Group group = Solid();
+            group.Size = new Size(200, 120);
+            using (Ui.Show(group))
+            {
+                group.HeaderPosition = HeaderPosition.Left;
+                Bitmap left = Ui.Snap(group);
+                Ui.Near(Color.Red, left.GetPixel(8, 60));
+                for (int x = 20; x < 196; x++)
+                    Ui.Near(Color.Blue, left.GetPixel(x, 60));
+
+                group.HeaderPosition = HeaderPosition.Right;
+                Bitmap right = Ui.Snap(group);
+                Ui.Near(Color.Red, right.GetPixel(191, 60));
+                for (int x = 4; x < 180; x++)
+                    Ui.Near(Color.Blue, right.GetPixel(x, 60));
+            }
+        }
+
+        [Fact]
         public void PaintsIconSeparatorBorderAndDisabledStyle()
         {
             Group group = Solid();

@@ -1,5 +1,5 @@
+using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -16,15 +16,6 @@ namespace DrasaNix.Tests
             bar.StyleNormal.Bar.Color1 = Color.Blue;
             bar.StyleNormal.Bar.Color2 = Color.Lime;
             return bar;
-        }
-
-        static void Wait(int milliseconds)
-        {
-            for (int i = 0; i < milliseconds / 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
 
         [Fact]
@@ -70,17 +61,34 @@ namespace DrasaNix.Tests
             bar.Interval = 10;
             using (Ui.Show(bar))
             {
-                Wait(100);
+                Ui.Wait(100);
                 Bitmap before = Ui.Snap(bar);
-                Wait(200);
+                Ui.Wait(200);
                 Assert.False(Ui.Same(before, Ui.Snap(bar)));
 
                 bar.Enabled = false;
-                Wait(50);
+                Ui.Wait(50);
                 before = Ui.Snap(bar);
                 Ui.Near(Color.White, before.GetPixel(100, 10));
-                Wait(200);
+                Ui.Wait(200);
                 Assert.True(Ui.Same(before, Ui.Snap(bar)));
+            }
+        }
+
+        [Fact]
+        public void ClipsTheHighlightToTheBarsShape()
+        {
+            ProgressBar bar = Bar();
+            bar.StyleNormal.BorderColor = Color.Red;
+            bar.Percentage = 100;
+            using (Form form = Ui.Show(bar))
+            {
+                for (int i = 0; i < 100; i++)
+                    Ui.Call(bar, "timer_Tick", bar, EventArgs.Empty);
+                Bitmap bitmap = Ui.Snap(bar);
+                for (int x = 5; x < 195; x++)
+                    Ui.Near(form.BackColor, bitmap.GetPixel(x, 17));
+                Ui.Near(Color.Red, bitmap.GetPixel(90, 16));
             }
         }
 

@@ -57,6 +57,15 @@ namespace DrasaNix.Tests
             Send(control, WM_KEYUP, (int)key);
         }
 
+        public static void Wait(int milliseconds)
+        {
+            for (int i = 0; i < milliseconds / 10; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
         public static Bitmap Snap(Control control)
         {
             Bitmap bitmap = new Bitmap(control.Width, control.Height);
