@@ -19,8 +19,9 @@ using System.Windows.Forms.Design;
 namespace DrasaNix
 {
     /// <summary>
-    /// Implements IButtonControl so a form can use it as its accept or cancel button; DialogResult
-    /// and NotifyDefault only store values here, and PerformClick raises Click directly.
+    /// Implements IButtonControl so a form can use it as its accept or cancel button; a click gives
+    /// the form its DialogResult, NotifyDefault only stores a value, and PerformClick raises Click
+    /// directly.
     /// </summary>
     public class Button : ToolTipControl, IButtonControl
 	{
@@ -384,16 +385,19 @@ namespace DrasaNix
 			if (this.BackgroundTexture != null)
 			{
                 Rectangle background = Graphics.ControlGetBackground(Size, style.BorderWidth, useAntiAliasing);
-                e.Graphics.FillPath(new TextureBrush(this.BackgroundTexture), Graphics.GetRoundedRectanglePath(background, this.Corners));
+                using (TextureBrush texture = new TextureBrush(this.BackgroundTexture))
+                using (GraphicsPath path = Graphics.GetRoundedRectanglePath(background, this.Corners))
+                    e.Graphics.FillPath(texture, path);
 			}
 
             Graphics.ControlDrawBorder(e, Size, this.Corners, style.BorderColor, style.BorderWidth, useAntiAliasing);
-			// The layout starts at the left and top padding, one pixel lower, and ends Right and
-			// Bottom short of Width and Height; with the default 1-pixel padding on a 75x23 button
-			// it is x=1, y=2, width 74, height 22.
-			Rectangle textLayout = new Rectangle(_textPadding.Left, _textPadding.Top + 1, this.Width - _textPadding.Right, this.Height - _textPadding.Bottom);
+			// The layout starts at the left and top padding, one pixel lower, and ends at the right
+			// and bottom padding; with the default 1-pixel padding on a 75x23 button it is x=1, y=2,
+			// width 73, height 20.
+			Rectangle textLayout = new Rectangle(_textPadding.Left, _textPadding.Top + 1, this.Width - _textPadding.Horizontal, this.Height - _textPadding.Vertical - 1);
             // Text is drawn before the icon, so an icon placed over the text covers it.
-            e.Graphics.DrawString(_text, style.Font, new SolidBrush(style.TextColor), textLayout, Graphics.SetStringFormat(_textAlign));
+            using (StringFormat format = Graphics.SetStringFormat(_textAlign))
+                Graphics.DrawString(e, _text, style.Font, style.TextColor, textLayout, format);
             
             if (_icon != null)
 			{
@@ -425,6 +429,7 @@ namespace DrasaNix
                         0,
                         _icon.Width,
                         _icon.Height, GraphicsUnit.Pixel, imgAttributes);
+					imgAttributes.Dispose();
 				}
 				else
 					e.Graphics.DrawImage(_icon, _iconLocation.X, _iconLocation.Y, _icon.Width, _icon.Height);
@@ -483,13 +488,14 @@ namespace DrasaNix
 		}
 
 		/// <summary>
-		/// Set by Return or Space on key down and consumed on the next key up; clearing it on leave
-		/// stops a key pressed here from clicking after focus has moved away.
+		/// Set by Return or Space on key down and consumed on the next key up; clearing it and the
+		/// pressed look on leave stops a key pressed here from clicking after focus has moved away.
 		/// </summary>
 		bool enterPressed = false;
 		protected override void OnLeave(EventArgs e)
 		{
 			enterPressed = false;
+			_mouseState = MouseState.Normal;
             // The repaint and the base Leave handling happen only while the control is on a form.
             if (this.FindForm() != null)
 			{
@@ -520,14 +526,16 @@ namespace DrasaNix
 
 		protected override void OnKeyUp(KeyEventArgs e)
 		{
-			// Any key released after arming fires Click once, then clears the flag so a second key
-			// up does nothing.
+			// Any key released after arming fires Click once, then clears the flag and the pressed
+			// look so a second key up does nothing.
 			if (enterPressed)
 			{
 				this.OnClick(new EventArgs());
 				enterPressed = false;
+				_mouseState = MouseState.Normal;
 				this.Invalidate();
 			}
+			base.OnKeyUp(e);
 		}
 
 		/// <summary>
@@ -565,6 +573,17 @@ namespace DrasaNix
         public void PerformClick()
         {
             this.OnClick(new EventArgs());
+        }
+
+        /// <summary>
+        /// Every click, by mouse, key or PerformClick, gives the form this button's DialogResult.
+        /// </summary>
+        protected override void OnClick(EventArgs e)
+        {
+            Form form = this.FindForm();
+            if (form != null)
+                form.DialogResult = m_dialogResult;
+            base.OnClick(e);
         }
 
 		/// <summary>

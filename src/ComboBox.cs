@@ -677,7 +677,9 @@ namespace DrasaNix
 
 			// grafický objekt area comboboxu
 
-			e.Graphics.FillPath(new SolidBrush(style.BackColor), Graphics.GetRoundedRectanglePath(rect, Corners));
+			using (SolidBrush back = new SolidBrush(style.BackColor))
+			using (System.Drawing.Drawing2D.GraphicsPath backPath = Graphics.GetRoundedRectanglePath(rect, Corners))
+				e.Graphics.FillPath(back, backPath);
 
 			// border
 			Graphics.ControlDrawBorder(e, Size, Corners, style.BorderColor, style.BorderWidth, DrawInnerButton);
@@ -694,6 +696,7 @@ namespace DrasaNix
 			lsf.Trimming = StringTrimming.EllipsisCharacter;
 			
 			Graphics.DrawString(e, text, style.Font, style.TextColor, textRect, lsf);
+			lsf.Dispose();
 
 			// icon error or triangle
 			if (Enabled && Error) 
@@ -707,7 +710,7 @@ namespace DrasaNix
 												this.Corners.TopRight - 1, 
 												this.Corners.BottomLeft - 1, 
 												this.Corners.BottomRight - 1);
-				System.Drawing.Drawing2D.GraphicsPath RectPath = Graphics.GetRoundedRectanglePath(RectTriangle, Corners);
+				System.Drawing.Drawing2D.GraphicsPath RectPath = Graphics.GetRoundedRectanglePath(RectTriangle, RectCorn);
 
 				if (DrawInnerButton)
 				{	
@@ -721,11 +724,14 @@ namespace DrasaNix
 						g2 = new System.Drawing.Drawing2D.LinearGradientBrush(RectTriangle, Color.FromArgb(225, 234, 234), Color.FromArgb(202, 226, 255), 90);
 					}
 					e.Graphics.FillPath(g2, RectPath);
-					Graphics.DrawBorder(e, RectPath, new Pen(Color.FromArgb(183, 202, 245)));
+					g2.Dispose();
+					Graphics.DrawBorder(e, RectPath, Color.FromArgb(183, 202, 245), 1);
 					RectTriangle = new Rectangle(RectTriangle.X + 1, RectTriangle.Y + 1, RectTriangle.Width - 2, RectTriangle.Height - 2);
 					RectCorn = new Corners(RectCorn.TopLeft - 1, RectCorn.TopRight -1, RectCorn.BottomLeft - 1, RectCorn.BottomRight - 1);
-					Graphics.DrawBorder(e, Graphics.GetRoundedRectanglePath(RectTriangle, RectCorn), Pens.White);
+					using (System.Drawing.Drawing2D.GraphicsPath innerPath = Graphics.GetRoundedRectanglePath(RectTriangle, RectCorn))
+						Graphics.DrawBorder(e, innerPath, Pens.White);
 				}
+				RectPath.Dispose();
 				// arrow 
 				Graphics.DrawTriangle(e, ArrowDirection.Down, style.BorderColor, RectTriangle.X + (nButtonSize - 9) / 2, RectTriangle.Y + (nButtonSize - 5) / 2);
 			}
@@ -743,9 +749,11 @@ namespace DrasaNix
 				for (int i = 0; i < ItemCount; i++)
 				{
 					ImageComboItem item = (ImageComboItem)container.Control.Items[i];
-					itemKeys.Add(item.Key, item);
+					if (!itemKeys.ContainsKey(item.Key)) itemKeys.Add(item.Key, item);
 
-					int width = GetStringWidth(CreateGraphics(), item.Item, GetCurrentStyle().Font) + 10;
+					int width;
+					using (System.Drawing.Graphics graphics = CreateGraphics())
+						width = GetStringWidth(graphics, item.Item, GetCurrentStyle().Font) + 10;
 					if (width > this.Width + 200) width = this.Width + 200;
 					if (width > itemWidth) itemWidth = width;
 				}
@@ -830,6 +838,7 @@ namespace DrasaNix
 			_droppedDown = false;
 
 			FindForm().LostFocus -= new System.EventHandler(ComboBox_LostFocus);
+			owner.Move -= new EventHandler(ComboBox_Move);
 		}
 		#endregion
 		
@@ -861,7 +870,8 @@ namespace DrasaNix
 			int width;
 			if (itemWidth != 300)
 			{
-				width = GetStringWidth(CreateGraphics(), item, GetCurrentStyle().Font);
+				using (System.Drawing.Graphics graphics = CreateGraphics())
+					width = GetStringWidth(graphics, item, GetCurrentStyle().Font);
 				
 				if (width > 300) 
 				{
@@ -876,7 +886,7 @@ namespace DrasaNix
 			_item.Image = image;
 
 			container.Control.Items.Add(_item);
-			itemKeys.Add(_item.Key, _item);
+			if (!itemKeys.ContainsKey(_item.Key)) itemKeys.Add(_item.Key, _item);
 			isDictionaryReady = true;
 		}
 		
@@ -889,13 +899,14 @@ namespace DrasaNix
 			int width;
 			if (itemWidth != 300)
 			{
-				width = GetStringWidth(CreateGraphics(), item.Item, GetCurrentStyle().Font);
+				using (System.Drawing.Graphics graphics = CreateGraphics())
+					width = GetStringWidth(graphics, item.Item, GetCurrentStyle().Font);
 				if (width > 300) width = 300;
 				if (width > itemWidth) itemWidth = width;
 			}
 
 			container.Control.Items.Add(item);
-			itemKeys.Add(item.Key, item);
+			if (!itemKeys.ContainsKey(item.Key)) itemKeys.Add(item.Key, item);
 			isDictionaryReady = true;
 		}
 		
@@ -914,7 +925,7 @@ namespace DrasaNix
 			}
 
 			container.Control.Items.Add(item);
-			itemKeys.Add(item.Key, item);
+			if (!itemKeys.ContainsKey(item.Key)) itemKeys.Add(item.Key, item);
 			isDictionaryReady = true;
 		}
 		
@@ -935,7 +946,9 @@ namespace DrasaNix
 
 		public void AddSeparator(Color backColour, string szLabel, string szKey, Image img) 
 		{
-			int width = GetStringWidth(CreateGraphics(), szLabel, GetCurrentStyle().Font);
+			int width;
+			using (System.Drawing.Graphics graphics = CreateGraphics())
+				width = GetStringWidth(graphics, szLabel, GetCurrentStyle().Font);
 
 			if (width > 300) width = 300;
 			if (width > itemWidth) itemWidth = width;
@@ -947,7 +960,7 @@ namespace DrasaNix
 			_item.BackColour = backColour;
 
 			container.Control.Items.Add(_item);
-			itemKeys.Add(_item.Key, (ImageComboItem)_item);
+			if (!itemKeys.ContainsKey(_item.Key)) itemKeys.Add(_item.Key, (ImageComboItem)_item);
 			isDictionaryReady = true;
 		}
 		
@@ -1001,6 +1014,7 @@ namespace DrasaNix
 			{
 				AddItem(items[i], graphics);
 			}
+			graphics.Dispose();
 		}
 		#endregion
 
@@ -1040,6 +1054,8 @@ namespace DrasaNix
 			strFormat.SetMeasurableCharacterRanges(characterRanges);
 			regions = graphics.MeasureCharacterRanges(text, font, rectF, strFormat);
 			rectF = regions[0].GetBounds(graphics);
+			regions[0].Dispose();
+			strFormat.Dispose();
 			
 			return (int)(rectF.Right + 4f);
 	  	}		
@@ -1047,13 +1063,14 @@ namespace DrasaNix
 
 		#region FindItem
 		/// <summary>
-		/// Returns index od item with the specified key.<br>
+		/// Returns index od item with the specified key, or -1 when no item has it.<br>
 		/// </summary>
 		/// <param name="Key">Key of item</param><br>
 		/// <returns>Index of item</returns><br>
 		public int FindItem(string key)
 		{
-			return container.Control.Items.IndexOf(ItemKeys[key]);
+			ImageComboItem item;
+			return ItemKeys.TryGetValue(key, out item) ? container.Control.Items.IndexOf(item) : -1;
 		}
 		#endregion
 		
@@ -1122,6 +1139,10 @@ namespace DrasaNix
 		/// <param name="message">Message of ToolTip</param>
 		public void SetError(string message)
 		{
+			if (error != null)
+			{
+				error.Dispose();
+			}
 			error = new ToolTip();
 			error.AutoPopDelay = Int16.MaxValue;
 			error.InitialDelay = 250;

@@ -7,8 +7,8 @@ namespace DrasaNix
 	{
 		#region Public Values
 		
-		// Constants
-		public static readonly Corners Corners = new Corners(3,3,3,3);
+		// Constants; each control gets Corners of its own, since a Corners changes in place
+		public static Corners Corners { get { return new Corners(3,3,3,3); } }
 
 		// Fields
 		public static readonly Color BorderColor = Color.Black;

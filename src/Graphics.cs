@@ -134,7 +134,11 @@ namespace DrasaNix
         public static void ControlDrawBackground(PaintEventArgs e, Size size, Corners corners, GradientInfo gradient, int borderWidth, bool innerLine)
         {
             Rectangle rect = ControlGetBackground(size, borderWidth, innerLine);
-            e.Graphics.FillPath(GetGradientBrush(rect, gradient), GetRoundedRectanglePath(rect, corners));
+            using (LinearGradientBrush brush = GetGradientBrush(rect, gradient))
+            using (GraphicsPath path = GetRoundedRectanglePath(rect, corners))
+            {
+                e.Graphics.FillPath(brush, path);
+            }
         }
 
         /// <summary>
@@ -150,11 +154,17 @@ namespace DrasaNix
             e.Graphics.SmoothingMode = innerLine ? SmoothingMode.AntiAlias : SmoothingMode.None;
 
             Rectangle border = new Rectangle(borderWidth / 2, borderWidth / 2, size.Width - borderWidth, size.Height - borderWidth);
-            DrawBorder(e, GetRoundedRectanglePath(border, corners), color, borderWidth);
+            using (GraphicsPath path = GetRoundedRectanglePath(border, corners))
+            {
+                DrawBorder(e, path, color, borderWidth);
+            }
             if (innerLine)
             {
                 Rectangle inner = new Rectangle(borderWidth, borderWidth, size.Width - borderWidth * 2 - 1, size.Height - borderWidth * 2 - 1);
-                DrawBorder(e, GetRoundedRectanglePath(inner, corners), Color.FromArgb(160, Color.White), 1);
+                using (GraphicsPath path = GetRoundedRectanglePath(inner, corners))
+                {
+                    DrawBorder(e, path, Color.FromArgb(160, Color.White), 1);
+                }
             }
 
             e.Graphics.SmoothingMode = smoothing;

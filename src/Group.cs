@@ -318,7 +318,7 @@ namespace DrasaNix
             Region fullAreaRegion = new Region(new Rectangle(0, 0, Width, Height));
 
             int text_fullsize = prop.BorderWidth + _headerSize;
-            e.Graphics.Clip = new Region(backgroundPath);
+            e.Graphics.SetClip(backgroundPath);
 
             Rectangle headerRect = new Rectangle(prop.BorderWidth + DefaultControlValues.TextPadding, prop.BorderWidth - 1,
                 backgroundRect.Width - prop.BorderWidth * 2 - DefaultControlValues.TextPadding, text_fullsize);
@@ -351,14 +351,14 @@ namespace DrasaNix
                     break;
             }
 
-            e.Graphics.FillRegion(Graphics.GetGradientBrush(clientRect, prop.Body),
-                fullAreaRegion);
+            using (LinearGradientBrush bodyBrush = Graphics.GetGradientBrush(clientRect, prop.Body))
+                e.Graphics.FillRegion(bodyBrush, fullAreaRegion);
 
             if (_backgroundTexture != null)
             {
-                e.Graphics.FillPath(
-                    new TextureBrush(_backgroundTexture),
-                    Graphics.GetRoundedRectanglePath(clientRect, _corners));
+                using (TextureBrush texture = new TextureBrush(_backgroundTexture))
+                using (GraphicsPath texturePath = Graphics.GetRoundedRectanglePath(clientRect, _corners))
+                    e.Graphics.FillPath(texture, texturePath);
             }
 
             if (_headerPosition != HeaderPosition.None)
@@ -375,11 +375,11 @@ namespace DrasaNix
                     e.Graphics.RotateTransform(90f);
                 }
 
-                e.Graphics.FillRegion(
-                    Graphics.GetGradientBrush(headerRect, prop.Header),
-                    backgroundRegion);
+                using (LinearGradientBrush headerBrush = Graphics.GetGradientBrush(headerRect, prop.Header))
+                    e.Graphics.FillRegion(headerBrush, backgroundRegion);
 
-                Graphics.DrawIconString (e, headerRect, Text, Graphics.SetStringFormat(TextAlign), Font, prop.TextColor, Icon);
+                using (StringFormat format = Graphics.SetStringFormat(TextAlign))
+                    Graphics.DrawIconString (e, headerRect, Text, format, Font, prop.TextColor, Icon);
 
                 e.Graphics.ResetTransform();
 
@@ -402,11 +402,15 @@ namespace DrasaNix
                             e.Graphics.DrawLine(borderPen, Width - text_fullsize - 1, 0, Width - text_fullsize - 1, backgroundRect.Height);
                             break;
                     }
+                    borderPen.Dispose();
                     Graphics.Optimize(e);
                 }
             }
 
-            e.Graphics.Clip = new Region();
+            e.Graphics.ResetClip();
+            backgroundRegion.Dispose();
+            fullAreaRegion.Dispose();
+            backgroundPath.Dispose();
 
             Graphics.ControlDrawBorder(e, this.Size, _corners, prop.BorderColor, prop.BorderWidth, false);
         }

@@ -47,8 +47,9 @@ namespace DrasaNix
 
             Rectangle text = new Rectangle(x, e.Bounds.Y, e.Bounds.Right - x, e.Bounds.Height);
             using (SolidBrush brush = new SolidBrush(selected ? SystemColors.HighlightText : ForeColor))
+            using (StringFormat format = Graphics.SetStringFormat(ContentAlignment.MiddleLeft))
             {
-                e.Graphics.DrawString(Items[e.Index].ToString(), Font, brush, text, Graphics.SetStringFormat(ContentAlignment.MiddleLeft));
+                e.Graphics.DrawString(Items[e.Index].ToString(), Font, brush, text, format);
             }
         }
 

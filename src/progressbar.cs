@@ -154,20 +154,24 @@ namespace DrasaNix
 			Rectangle move_rect = new Rectangle(((int)_move) - _move_size, Background.Y, _move_size, _move_size);
 			LinearGradientBrush brush = Graphics.GetGradientBrush(move_rect, CurrentStyle.Bar);
 
-			e.Graphics.Clip = new Region(bounds);
-			e.Graphics.FillPath(Graphics.GetGradientBrush(Background, CurrentStyle.Background),
-				Graphics.GetRoundedRectanglePath(Background, _corners));
+			e.Graphics.SetClip(bounds);
+			using (LinearGradientBrush background = Graphics.GetGradientBrush(Background, CurrentStyle.Background))
+				e.Graphics.FillPath(background, bounds);
 			if (this.Enabled == true)
 			{
-				e.Graphics.FillRectangle(new SolidBrush(CurrentStyle.Bar.Color1), rect_percent);
+				using (SolidBrush bar = new SolidBrush(CurrentStyle.Bar.Color1))
+					e.Graphics.FillRectangle(bar, rect_percent);
 				e.Graphics.IntersectClip(rect_percent);
 				e.Graphics.FillRectangle(brush, move_rect);
 			}
-			e.Graphics.Clip = new Region();
+			brush.Dispose();
+			e.Graphics.ResetClip();
 			if (CurrentStyle.BorderWidth > 0)
 				Graphics.DrawBorder(e, bounds, CurrentStyle.BorderColor, (System.Int32)CurrentStyle.BorderWidth);
+			bounds.Dispose();
 
-			e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(ForeColor), new Rectangle(0,0, Width, Height), Graphics.SetStringFormat(_textAlign));
+			using (StringFormat format = Graphics.SetStringFormat(_textAlign))
+				Graphics.DrawString(e, this.Text, this.Font, ForeColor, new Rectangle(0,0, Width, Height), format);
 		}
 
 		protected override void OnEnabledChanged(EventArgs e)

@@ -12,7 +12,7 @@ namespace DrasaNix
 	{
 		GradientInfo _gradient = new GradientInfo();
 		Color _borderColor = Color.Black;
-		int _borderWidth;
+		int _borderWidth = DefaultControlValues.BorderWidth;
 
 		[
 		NotifyParentProperty(true),

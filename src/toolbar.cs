@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
@@ -310,7 +311,9 @@ namespace DrasaNix
 			if (BackgroundTexture != null)
 			{
 				Rectangle Background = Graphics.ControlGetBackground(this.Size, currentStyle.BorderWidth, notFlat);
-				e.Graphics.FillPath(new TextureBrush(BackgroundTexture), Graphics.GetRoundedRectanglePath(Background, this.Corners));
+				using (TextureBrush texture = new TextureBrush(BackgroundTexture))
+				using (GraphicsPath path = Graphics.GetRoundedRectanglePath(Background, this.Corners))
+					e.Graphics.FillPath(texture, path);
 			}
 		}
 

@@ -35,6 +35,10 @@ namespace DrasaNix.Tests
                 Ui.Send(button, Ui.WM_LBUTTONUP, 0, 5, 5);
                 Assert.True(button.Focused);
                 Ui.Near(Color.Yellow, Ui.Snap(button).GetPixel(40, 20));
+                Ui.Send(button, Ui.WM_KEYDOWN, (int)Keys.Return);
+                Ui.Near(Color.Blue, Ui.Snap(button).GetPixel(40, 20));
+                Ui.Send(button, Ui.WM_KEYUP, (int)Keys.Return);
+                Ui.Near(Color.Yellow, Ui.Snap(button).GetPixel(40, 20));
                 button.Enabled = false;
                 Ui.Near(Color.Gray, Ui.Snap(button).GetPixel(40, 20));
             }
@@ -106,8 +110,10 @@ namespace DrasaNix.Tests
                 Assert.Equal(2, clicks);
 
                 form.AcceptButton = button;
+                button.DialogResult = DialogResult.OK;
                 Ui.Call(form, "ProcessDialogKey", Keys.Enter);
                 Assert.Equal(3, clicks);
+                Assert.Equal(DialogResult.OK, form.DialogResult);
             }
         }
 

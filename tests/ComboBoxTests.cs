@@ -37,15 +37,18 @@ namespace DrasaNix.Tests
             h.Key = "kh";
             combo.AddRange(new[] { h });
             combo.AddSeparator(Color.Blue, "-", "sep");
+            combo.AddItem("a");
+            combo.AddSeparator(Color.Blue);
+            combo.AddSeparator(Color.Blue);
 
-            Assert.Equal(9, combo.ItemCount);
+            Assert.Equal(12, combo.ItemCount);
             Assert.Equal(0, combo.FindItem("a"));
             Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 },
                 new[] { "kb", "kc", "kd", "e", "kf", "kg", "kh", "sep" }.Select(combo.FindItem));
             Assert.IsType<SeparatorItem>(combo.Items[8]);
 
             combo.DeleteItem(1);
-            Assert.Equal(8, combo.ItemCount);
+            Assert.Equal(11, combo.ItemCount);
             Assert.Equal(1, combo.FindItem("kc"));
 
             combo.Clear();

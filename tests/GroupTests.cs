@@ -88,6 +88,14 @@ namespace DrasaNix.Tests
         }
 
         [Fact]
+        public void EachGroupHasCornersOfItsOwn()
+        {
+            new Group().Corners.TopLeft = 0;
+            Assert.Equal(3, new Group().Corners.TopLeft);
+            Assert.Equal(3, new Button().Corners.TopLeft);
+        }
+
+        [Fact]
         public void FocusedElementLooksIntoANestedGroup()
         {
             Group outer = Solid();
