@@ -539,12 +539,12 @@ namespace DrasaNix
 		}
 
 		/// <summary>
-		/// Returning true for all keys except Tab and one other combination makes the arrows,
+		/// Returning true for all keys except Tab and Shift+Tab makes the arrows,
 		/// Return and Space reach OnKeyDown instead of being used for focus navigation.
 		/// </summary>
 		protected override bool IsInputKey(Keys keyData)
 		{
-			return ((keyData != Keys.Tab) && (keyData != (Keys.LButton | Keys.Back | Keys.Shift)));
+			return ((keyData != Keys.Tab) && (keyData != (Keys.Shift | Keys.Tab)));
 		}
 
         public DialogResult DialogResult
