@@ -139,8 +139,7 @@ namespace DrasaNix
 					{
 						_selectedIndex = value;
 						container.Control.SelectedIndex = _selectedIndex;
-						EventArgs e = new EventArgs();
-						OnSelectedIndexChanged(e);
+						OnSelectedIndexChanged(new EventArgs());
 						if (Error) 
 						{
 							ClearError();
@@ -960,7 +959,7 @@ namespace DrasaNix
 			_item.BackColour = backColour;
 
 			container.Control.Items.Add(_item);
-			if (!itemKeys.ContainsKey(_item.Key)) itemKeys.Add(_item.Key, (ImageComboItem)_item);
+			if (!itemKeys.ContainsKey(_item.Key)) itemKeys.Add(_item.Key, _item);
 			isDictionaryReady = true;
 		}
 		

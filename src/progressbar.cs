@@ -148,7 +148,7 @@ namespace DrasaNix
 			Graphics.Optimize(e);
 
 			StyleProgressProperty CurrentStyle = _styleNormal;
-			Rectangle Background = Graphics.ControlGetBackground(new Point(0, (System.Int32)(this.Height - _bar_size) / 2), new Size(Size.Width, _bar_size), CurrentStyle.BorderWidth, false);
+			Rectangle Background = Graphics.ControlGetBackground(new Point(0, (this.Height - _bar_size) / 2), new Size(Size.Width, _bar_size), CurrentStyle.BorderWidth, false);
 			GraphicsPath bounds = Graphics.GetRoundedRectanglePath(Background, _corners);
 			Rectangle rect_percent = new Rectangle(Background.X, Background.Y, (int)(_step * _percentage * 2), _bar_size);
 			Rectangle move_rect = new Rectangle(((int)_move) - _move_size, Background.Y, _move_size, _move_size);
@@ -167,7 +167,7 @@ namespace DrasaNix
 			brush.Dispose();
 			e.Graphics.ResetClip();
 			if (CurrentStyle.BorderWidth > 0)
-				Graphics.DrawBorder(e, bounds, CurrentStyle.BorderColor, (System.Int32)CurrentStyle.BorderWidth);
+				Graphics.DrawBorder(e, bounds, CurrentStyle.BorderColor, CurrentStyle.BorderWidth);
 			bounds.Dispose();
 
 			using (StringFormat format = Graphics.SetStringFormat(_textAlign))
