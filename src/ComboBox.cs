@@ -524,7 +524,7 @@ namespace DrasaNix
 		/// <summary>
 		/// Return GraphicsPath od edited shape that wil fit into control with no initial round corner
 		/// </summary>
-		private System.Drawing.Drawing2D.GraphicsPath GetPath(int X, int Y)
+		private System.Drawing.Drawing2D.GraphicsPath GetPath(int width, int height)
 		{
 			System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
 			Point[] points;
@@ -532,14 +532,14 @@ namespace DrasaNix
 			{
 				points = new Point[] {
 					new Point(3,1),
-					new Point(X - 19, 1),
-					new Point(X - 20, 1),
-					new Point(X - 20, Y-2),
-					new Point(X - 20, Y-2),
-					new Point(3, Y-2),
-					new Point(3, Y-2),
-					new Point(1, Y-4),
-					new Point(1, Y-4),
+					new Point(width - 19, 1),
+					new Point(width - 20, 1),
+					new Point(width - 20, height-2),
+					new Point(width - 20, height-2),
+					new Point(3, height-2),
+					new Point(3, height-2),
+					new Point(1, height-4),
+					new Point(1, height-4),
 					new Point(1, 3),
 					new Point(1, 3),
 					new Point(3, 1)};
@@ -548,18 +548,18 @@ namespace DrasaNix
 			{
 				points = new Point[] {
 					new Point(3,1),
-					new Point(X - 4, 1),
-					new Point(X - 4, 1),
-					new Point(X - 2, 3),
-					new Point(X - 2, 3),
-					new Point(X - 2, Y-4),
-					new Point(X - 2, Y-4),
-					new Point(X - 4, Y - 2),
-					new Point(X - 4, Y - 2),
-					new Point(3, Y - 2),
-					new Point(3, Y - 2),
-					new Point(1, Y-4),
-					new Point(1, Y-4),
+					new Point(width - 4, 1),
+					new Point(width - 4, 1),
+					new Point(width - 2, 3),
+					new Point(width - 2, 3),
+					new Point(width - 2, height-4),
+					new Point(width - 2, height-4),
+					new Point(width - 4, height - 2),
+					new Point(width - 4, height - 2),
+					new Point(3, height - 2),
+					new Point(3, height - 2),
+					new Point(1, height-4),
+					new Point(1, height-4),
 					new Point(1, 3),
 					new Point(1, 3),
 					new Point(3, 1)};
